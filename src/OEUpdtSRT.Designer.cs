@@ -22,6 +22,65 @@ namespace OEUPDTSRT_IXDEFEN
         internal virtual System.Windows.Forms.TextBox corrcode { get; set; }
         internal virtual System.Windows.Forms.DataGridView DataGridView1 { get; set; }
         internal virtual System.Windows.Forms.TextBox refno { get; set; }
+        internal virtual System.Windows.Forms.Button cmdPrvw { get; set; }
+        internal virtual System.Windows.Forms.Button cmdPrnt { get; set; }
+        internal virtual System.Windows.Forms.TextBox totlamnt { get; set; }
+
+        private void InitializeComponent()
+        {
+            txtMessage = new System.Windows.Forms.ToolStripStatusLabel(" ");
+            TabControl1 = new System.Windows.Forms.TabControl();
+            TabPage1 = new System.Windows.Forms.TabPage("Detail");
+            vochtype = new System.Windows.Forms.TextBox();
+            vochno = new System.Windows.Forms.TextBox();
+            vochdate = new System.Windows.Forms.DateTimePicker { Format = System.Windows.Forms.DateTimePickerFormat.Short };
+            refno = new System.Windows.Forms.TextBox();
+            corrcode = new System.Windows.Forms.TextBox();
+            cartcode = new System.Windows.Forms.TextBox();
+            cartamnt = new System.Windows.Forms.TextBox();
+            DataGridView1 = new System.Windows.Forms.DataGridView { Dock = System.Windows.Forms.DockStyle.Fill };
+            cmdPrvw = new System.Windows.Forms.Button { Text = "Preview", Location = new System.Drawing.Point(12, 440) };
+            cmdPrnt = new System.Windows.Forms.Button { Text = "Print", Location = new System.Drawing.Point(92, 440) };
+            totlamnt = new System.Windows.Forms.TextBox { ReadOnly = true, Location = new System.Drawing.Point(790, 440), TextAlign = System.Windows.Forms.HorizontalAlignment.Right };
+
+            string[] captions = { "Voucher Type", "Voucher No", "Date", "Ref No", "Party", "Salesperson", "Cartage", "Net Total" };
+            System.Windows.Forms.Control[] boxes = { vochtype, vochno, vochdate, refno, corrcode, cartcode, cartamnt, totlamnt };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                if (i < 7)
+                    boxes[i].SetBounds(120 + i % 2 * 340, 12 + i / 2 * 28, 200, 20);
+                Controls.Add(new System.Windows.Forms.Label { Text = captions[i], AutoSize = true, Location = new System.Drawing.Point(boxes[i].Left - 100, boxes[i].Top + 3) });
+                Controls.Add(boxes[i]);
+            }
+
+            string[] heads = { "No", "Location", "", "Item", "", "Description", "Pack", "Qty", "Rate", "Amount", "Disc %", "Discount", "Tax %", "Tax", "Net" };
+            for (int i = 0; i < heads.Length; i++)
+            {
+                System.Windows.Forms.DataGridViewColumn col = i == 2 || i == 4
+                    ? new System.Windows.Forms.DataGridViewButtonColumn { Text = "...", UseColumnTextForButtonValue = true, Width = 24 }
+                    : (System.Windows.Forms.DataGridViewColumn)new System.Windows.Forms.DataGridViewTextBoxColumn { Width = i == 5 ? 150 : 50 };
+                col.HeaderText = heads[i];
+                col.ReadOnly = Array.IndexOf(new[] { 5, 6, 9, 11, 13, 14 }, i) >= 0;
+                DataGridView1.Columns.Add(col);
+            }
+            DataGridView1.CellClick += DataGridView1_CellClick;
+            DataGridView1.KeyDown += DataGridView1_KeyDown;
+            DataGridView1.CellEndEdit += DataGridView1_CellEndEdit;
+            DataGridView1.UserDeletedRow += DataGridView1_UserDeletedRow;
+            DataGridView1.RowsRemoved += (s, e) => RefrTotal();     // Mono's Delete key raises no UserDeletedRow
+            cmdPrvw.Click += cmdPrvw_Click;
+            cmdPrnt.Click += cmdPrnt_Click;
+
+            TabPage1.Controls.Add(DataGridView1);
+            TabControl1.TabPages.Add(TabPage1);
+            TabControl1.SetBounds(12, 124, 876, 306);
+            System.Windows.Forms.StatusStrip StatusStrip1 = new System.Windows.Forms.StatusStrip();
+            StatusStrip1.Items.Add(txtMessage);
+            Controls.AddRange(new System.Windows.Forms.Control[] { TabControl1, cmdPrvw, cmdPrnt, StatusStrip1 });
+            Name = "OEUpdtSRT";
+            Text = "Sales Return";
+            ClientSize = new System.Drawing.Size(900, 500);
+        }
         #endregion
 
         private static string SqlText(object value)
@@ -214,12 +273,7 @@ namespace OEUPDTSRT_IXDEFEN
                             DataGridView1.CurrentRow.Cells[6].Value = (Information.IsDBNull(dt1.Rows[0]["packsize"]) ? 0 : dt1.Rows[0]["packsize"]);
                         }
                     }
-                    else if (e.ColumnIndex == 7)
-                    {
-                        DataGridView1.CurrentRow.Cells[9].Value = Math.Round(Conversion.Val(DataGridView1.CurrentRow.Cells[7].Value) * Conversion.Val(DataGridView1.CurrentRow.Cells[8].Value), 2);
-                    }
-
-                    else if (e.ColumnIndex == 8)
+                    else if (e.ColumnIndex == 7 || e.ColumnIndex == 8)
                     {
                         DataGridView1.CurrentRow.Cells[9].Value = Math.Round(Conversion.Val(DataGridView1.CurrentRow.Cells[7].Value) * Conversion.Val(DataGridView1.CurrentRow.Cells[8].Value), 2);
                         DataGridView1.CurrentRow.Cells[11].Value = Math.Round(Conversion.Val(DataGridView1.CurrentRow.Cells[9].Value) * CommModule.calcDiv(Conversion.Val(DataGridView1.CurrentRow.Cells[10].Value), 100), 0);
@@ -304,6 +358,7 @@ namespace OEUPDTSRT_IXDEFEN
                 return;
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
+            PrintVoucher(dt1, destout);
         }
     }
 }
