@@ -176,14 +176,13 @@ namespace OEUPDTSRT_IXDEFEN
 
                     case System.Windows.Forms.Keys.F2:
                         {
-                            System.Windows.Forms.DataGridView _with11 = DataGridView1;
-                            if (!(_with11.Rows.Count < 1))
+                            if (DataGridView1.Rows.Count >= 1)
                             {
-                                if (_with11.CurrentCell.ColumnIndex == 1)
-                                    DataGridView1[1, _with11.CurrentCell.RowIndex].Value = HelpModule.HelpShow("locacode", this.Name, "", "locacode", "");
-                                else if (_with11.CurrentCell.ColumnIndex == 3)
-                                    DataGridView1[3, _with11.CurrentCell.RowIndex].Value = HelpModule.HelpShow("itemcode", this.Name, "", "itemcode", "");
-                                _with11.Focus();
+                                if (DataGridView1.CurrentCell.ColumnIndex == 1)
+                                    DataGridView1[1, DataGridView1.CurrentCell.RowIndex].Value = HelpModule.HelpShow("locacode", this.Name, "", "locacode", "");
+                                else if (DataGridView1.CurrentCell.ColumnIndex == 3)
+                                    DataGridView1[3, DataGridView1.CurrentCell.RowIndex].Value = HelpModule.HelpShow("itemcode", this.Name, "", "itemcode", "");
+                                DataGridView1.Focus();
                             }
 
                             break;
@@ -195,18 +194,16 @@ namespace OEUPDTSRT_IXDEFEN
         private void DataGridView1_CellEndEdit(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
             System.Data.DataTable dt, dt1;
-            System.Windows.Forms.DataGridView _with12;
 
             if (Conversions.ToInteger(AddMode) >= 1)
             {
                 if (DataGridView1.ReadOnly == false & DataGridView1.RowCount > 0)
                 {
                     txtMessage.Text = " ";
-                    _with12 = DataGridView1;
                     if (e.ColumnIndex == 1)
                     {
                         if (Operators.ConditionalCompareObjectEqual(DataGridView1.CurrentRow.Cells[1].Value, "?", false))
-                            DataGridView1[1, _with12.CurrentCell.RowIndex].Value = HelpModule.HelpShow("locacode", this.Name, "", "locacode", "");
+                            DataGridView1[1, DataGridView1.CurrentCell.RowIndex].Value = HelpModule.HelpShow("locacode", this.Name, "", "locacode", "");
                         mQuery = "Select * from icloca ";
                         mQuery += "where (iscancel is null or iscancel<=0) ";
                         mQuery += "and (inactive is null or inactive<=0) ";
@@ -220,16 +217,16 @@ namespace OEUPDTSRT_IXDEFEN
                             if (Strings.Len(Strings.Trim(Conversions.ToString(DataGridView1.CurrentRow.Cells[1].Value))) > 0)
                             {
                                 txtMessage.Text = "Invalid Code, please enter a valid one!";
-                                _with12.CurrentCell.Selected = true;
+                                DataGridView1.CurrentCell.Selected = true;
                                 Interaction.Beep();
                             }
                         }
                         else if (Information.IsDBNull(dt.Rows[0]["locacode"]))
                         {
-                            if (Strings.Len(Strings.Trim(Conversions.ToString(DataGridView1.CurrentRow.Cells[1].Value))) > 0 & e.RowIndex != _with12.Rows.Count - 1)
+                            if (Strings.Len(Strings.Trim(Conversions.ToString(DataGridView1.CurrentRow.Cells[1].Value))) > 0 & e.RowIndex != DataGridView1.Rows.Count - 1)
                             {
                                 txtMessage.Text = "Invalid Code, please enter a valid one!";
-                                _with12.CurrentCell.Selected = true;
+                                DataGridView1.CurrentCell.Selected = true;
                                 Interaction.Beep();
                             }
                         }
@@ -237,7 +234,7 @@ namespace OEUPDTSRT_IXDEFEN
                     else if (e.ColumnIndex == 3)
                     {
                         if (Operators.ConditionalCompareObjectEqual(DataGridView1.CurrentRow.Cells[3].Value, "?", false))
-                            DataGridView1[3, _with12.CurrentCell.RowIndex].Value = HelpModule.HelpShow("itemcode", this.Name, "", "itemcode", "");
+                            DataGridView1[3, DataGridView1.CurrentCell.RowIndex].Value = HelpModule.HelpShow("itemcode", this.Name, "", "itemcode", "");
                         mQuery = "Select a.* ";
                         mQuery += "from icitems a ";
                         mQuery += "where (a.iscancel is null or a.iscancel<=0) ";
@@ -254,16 +251,16 @@ namespace OEUPDTSRT_IXDEFEN
                             if (Strings.Len(Strings.Trim(Conversions.ToString(DataGridView1.CurrentRow.Cells[3].Value))) > 0)
                             {
                                 txtMessage.Text = "Invalid Code, please enter a valid one!";
-                                _with12.CurrentCell.Selected = true;
+                                DataGridView1.CurrentCell.Selected = true;
                                 Interaction.Beep();
                             }
                         }
                         else if (Information.IsDBNull(dt1.Rows[0]["itemcode"]))
                         {
-                            if (Strings.Len(Strings.Trim(Conversions.ToString(DataGridView1.CurrentRow.Cells[3].Value))) > 0 & e.RowIndex != _with12.Rows.Count - 1)
+                            if (Strings.Len(Strings.Trim(Conversions.ToString(DataGridView1.CurrentRow.Cells[3].Value))) > 0 & e.RowIndex != DataGridView1.Rows.Count - 1)
                             {
                                 txtMessage.Text = "Invalid Code, please enter a valid one!";
-                                _with12.CurrentCell.Selected = true;
+                                DataGridView1.CurrentCell.Selected = true;
                                 Interaction.Beep();
                             }
                         }
@@ -297,7 +294,6 @@ namespace OEUPDTSRT_IXDEFEN
                     }
                 }
 
-                _with12 = null;
                 RefrTotal();
             }
         }
@@ -347,8 +343,6 @@ namespace OEUPDTSRT_IXDEFEN
             mQuery += "where isnull(a.iscancel,0)<=0 and isnull(b.iscancel,0)<=0 ";
             mQuery = mQuery + "and a.brancode=" + DLLModule.sBranCode + " and a.vochtype='" + SqlText(vochtype.Text) + "' ";
             mQuery = mQuery + "and a.vochno='" + SqlText(vochno.Text) + "' ";
-
-            dt1 = new System.Data.DataTable("RptTable");
 
             dt1 = DBFunctions.getdata(DBFunctions.dsnCompType, DBFunctions.dsnCompStr, mQuery);
             if (dt1.Rows.Count <= 0)
