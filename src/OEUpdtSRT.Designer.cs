@@ -6,7 +6,7 @@ namespace OEUPDTSRT_IXDEFEN
     [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public partial class OEUpdtSRT : System.Windows.Forms.Form
     {
-        private Microsoft.VisualBasic.VariantType AddMode;
+        private int AddMode;
         private string mQuery;
         private string mErrMessage;
 
@@ -90,7 +90,7 @@ namespace OEUPDTSRT_IXDEFEN
 
         private void DataGridView1_CellClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
-            if (Conversions.ToInteger(AddMode) >= 1)
+            if (AddMode >= 1)
             {
                 System.Data.DataTable dt, dt1;
                 var _with7 = DataGridView1;
@@ -169,7 +169,7 @@ namespace OEUPDTSRT_IXDEFEN
 
         private void DataGridView1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (Conversions.ToInteger(AddMode) >= 1)
+            if (AddMode >= 1)
             {
                 switch (e.KeyCode)
                 {
@@ -195,7 +195,7 @@ namespace OEUPDTSRT_IXDEFEN
         {
             System.Data.DataTable dt, dt1;
 
-            if (Conversions.ToInteger(AddMode) >= 1)
+            if (AddMode >= 1)
             {
                 if (DataGridView1.ReadOnly == false & DataGridView1.RowCount > 0)
                 {

@@ -16,7 +16,7 @@ namespace OEUPDTSRT_IXDEFEN
         public OEUpdtSRT()
         {
             InitializeComponent();
-            AddMode = (VariantType)1;
+            AddMode = 1;
             PrintDocument1.BeginPrint += (s, e) => prntRow = 0;
             PrintDocument1.PrintPage += PrintDocument1_PrintPage;
         }
